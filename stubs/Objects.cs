@@ -54,7 +54,7 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get { return this.activeSelf && ((this.transform.parent == null) || this.transform.parent.gameObject.activeInHierarchy); }
         }

@@ -128,6 +128,7 @@ public class JobTests
         }
         Assert.StartsWith("AYZA", letters);
         Assert.InRange(letters.Length, 10, 18);
+        // The spawner, then the balloons A, Y and Z.
         Assert.Equal(26f, ((baloon) UnityEngine.Object.FindObjectsOfType(typeof(baloon))[3]).time_end);
     }
 

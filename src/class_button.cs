@@ -118,6 +118,7 @@ public class class_button : MonoBehaviour
     /// <summary>
     /// Pins the chosen edges to the screen edges at world z 0. Half the scale is added so the whole
     /// quad stays visible. For example, a left screen edge at x −5 and a scale of 2 give x = −4.
+    /// The offset moves a pinned axis only, so it is not added again each second.
     /// </summary>
     public virtual void Reposition()
     {
@@ -146,13 +147,13 @@ public class class_button : MonoBehaviour
             position.y = this.gc.camera.ScreenToWorldPoint(new Vector3(0f, (float) Screen.height, 0f)).y - (base.transform.localScale.y / 2f);
             base.transform.localPosition = position;
         }
-        if (this.offset.x != 0f)
+        if ((this.offset.x != 0f) && (this.positionLeft || this.positionRight))
         {
             position = base.transform.localPosition;
             position.x += this.offset.x;
             base.transform.localPosition = position;
         }
-        if (this.offset.y != 0f)
+        if ((this.offset.y != 0f) && (this.positionBottom || this.positionTop))
         {
             position = base.transform.position;
             position.y += this.offset.y;

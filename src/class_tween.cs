@@ -59,11 +59,11 @@ public class class_tween : MonoBehaviour
         while (true)
         {
             // For example, a life of 3 reaches 0 and starts the exit after about 3 s.
+            yield return new WaitForSeconds(1f);
             if (!((this.life <= 0f) || !this.enable))
             {
                 this.life--;
             }
-            yield return new WaitForSeconds(1f);
         }
     }
 
@@ -202,16 +202,16 @@ public class class_tween : MonoBehaviour
         }
         if (this.exitZoomInAct == 1f)
         {
-            base.transform.localScale = Vector3.Lerp(this.oriScale, Vector3.Scale(this.oriScale, new Vector3(1.2f, 1.2f, 1.2f)), (Time.time - this.startTime) * this.speed);
+            base.transform.localScale = Vector3.Lerp(this.oriScale, Vector3.Scale(this.oriScale, new Vector3(1.2f, 1.2f, 1.2f)), (Time.time - this.endTime) * this.speed);
             if (base.transform.localScale.x >= (this.oriScale.x * 1.15f))
             {
                 this.exitZoomInAct = 2f;
-                this.startTime = Time.time;
+                this.endTime = Time.time;
             }
         }
         if (this.exitZoomInAct == 2f)
         {
-            base.transform.localScale = Vector3.Lerp(Vector3.Scale(this.oriScale, new Vector3(1.2f, 1.2f, 1.2f)), this.oriScale, ((Time.time - this.startTime) * this.speed) * 5f);
+            base.transform.localScale = Vector3.Lerp(Vector3.Scale(this.oriScale, new Vector3(1.2f, 1.2f, 1.2f)), this.oriScale, ((Time.time - this.endTime) * this.speed) * 5f);
             if (base.transform.localScale.x <= (this.oriScale.x + 0.05f))
             {
                 // The pulse ends by setting life to −1, which hands control back to OnEnter.

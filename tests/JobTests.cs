@@ -216,6 +216,11 @@ public class JobTests
         Assert.Equal(new Vector3(-7.83f, 4.5f, 0f).ToString(), GameObject.Find("CatButton").transform.position.ToString());
         Assert.Equal(new Vector3(7.83f, -4.5f, 0f).ToString(), GameObject.Find("ResetButton").transform.position.ToString());
         Assert.Equal(new Vector3(6.83f, 4.5f, 0f).ToString(), GameObject.Find("PointsButton").transform.position.ToString());
+        Transform park = GameObject.Find("ParkButton").transform;
+        Vector3 placed = park.position;
+        ((class_button) park.GetComponent(typeof(class_button))).offset = new Vector2(1f, 1f);
+        Engine.Run(2f);
+        Assert.Equal(placed, park.position);
     }
 
     [Fact]
@@ -228,8 +233,8 @@ public class JobTests
         Engine.Run(1.5f);
         Assert.Equal(new Vector3(4f, 2f, 1f), panel.localScale);
         Assert.Equal(Vector3.zero, panel.eulerAngles);
-        Assert.Equal(1f, ((class_tween) panel.GetComponent(typeof(class_tween))).life);
-        Engine.Run(0.3f);
+        Assert.Equal(2f, ((class_tween) panel.GetComponent(typeof(class_tween))).life);
+        Engine.Run(1.6f);
         Assert.True(panel.localScale.x > 4.4f);
         Engine.Run(0.5f);
         Assert.Equal(-1f, ((class_tween) panel.GetComponent(typeof(class_tween))).life);

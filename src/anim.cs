@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -18,7 +17,7 @@ public class anim : MonoBehaviour
     {
         this.nama = base.gameObject.name;
         this.nama = this.nama.Replace("(Clone)", string.Empty);
-        base.animation.Play(RuntimeServices.op_Addition("Idle ", this.nama));
+        base.animation.Play("Idle " + this.nama);
     }
 
     public virtual void Update()
@@ -26,7 +25,7 @@ public class anim : MonoBehaviour
         if (anim.talk)
         {
             anim.talk = false;
-            base.animation.Play(RuntimeServices.op_Addition("Talk ", this.nama));
+            base.animation.Play("Talk " + this.nama);
             base.audio.Play();
             base.StartCoroutine(this.toIdle());
         }
@@ -38,6 +37,6 @@ public class anim : MonoBehaviour
         {
             yield return new WaitForEndOfFrame();
         }
-        base.animation.Play(RuntimeServices.op_Addition("Idle ", this.nama));
+        base.animation.Play("Idle " + this.nama);
     }
 }

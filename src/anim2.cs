@@ -1,8 +1,6 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class anim2 : MonoBehaviour
@@ -20,7 +18,7 @@ public class anim2 : MonoBehaviour
         // Clip names are built from the prefab name, so the clone suffix is stripped. For example,
         // "Dog(Clone)" becomes "Walk Dog".
         this.nama = this.nama.Replace("(Clone)", string.Empty);
-        base.animation.Play(RuntimeServices.op_Addition("Walk ", this.nama));
+        base.animation.Play("Walk " + this.nama);
     }
 
     public virtual void Update()
@@ -44,7 +42,7 @@ public class anim2 : MonoBehaviour
         yield return new WaitForSeconds(1.1f);
         this.isJumping = false;
         this.BlendAllCharactersToZero();
-        base.animation.Play(RuntimeServices.op_Addition("Walk ", this.nama));
+        base.animation.Play("Walk " + this.nama);
         ((JumpTest) this.GetComponent(typeof(JumpTest))).enabled = false;
     }
 
@@ -61,13 +59,11 @@ public class anim2 : MonoBehaviour
     public virtual void BlendAllToZero(GameObject character)
     {
         Animation animation = character.animation;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animation);
+        IEnumerator enumerator = animation.GetEnumerator();
         while (enumerator.MoveNext())
         {
-            object obj2 = enumerator.Current;
-            AnimationState current = (AnimationState) ((obj2 is AnimationState) ? obj2 : RuntimeServices.Coerce(obj2, typeof(AnimationState)));
+            AnimationState current = (AnimationState) enumerator.Current;
             animation.Blend(current.name, 0f);
-            UnityRuntimeServices.Update(enumerator, current);
         }
     }
 }

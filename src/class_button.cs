@@ -1,8 +1,6 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Button drawn as an invisible GUI.Button over the object's on-screen rectangle. A touch writes
@@ -278,11 +276,11 @@ public class class_button : MonoBehaviour
             }
             if (!string.IsNullOrEmpty(this.onClickURL))
             {
-                Application.OpenURL(RuntimeServices.op_Addition("http://", this.onClickURL));
+                Application.OpenURL("http://" + this.onClickURL);
             }
             if (!string.IsNullOrEmpty(this.onClickFB))
             {
-                Application.OpenURL(RuntimeServices.op_Addition("fb://", this.onClickFB));
+                Application.OpenURL("fb://" + this.onClickFB);
             }
             // Setting life to 0 makes this button's own tween play its exit animation.
             if (base.gameObject.GetComponent(typeof(class_tween)))

@@ -1,5 +1,4 @@
-// Stands in for the 3D engine and its script runtime, which can't be had here: value types, yield
-// instructions and the runtime helpers that the scripts call.
+// Stands in for the 3D engine, which can't be had here: value types and yield instructions.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -126,38 +125,5 @@ namespace UnityEngine
 
     public class WaitForEndOfFrame
     {
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static string op_Addition(string lhs, string rhs)
-        {
-            return lhs + rhs;
-        }
-
-        public static object Coerce(object value, Type toType)
-        {
-            return toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
-        }
-    }
-}
-
-namespace UnityScript.Lang
-{
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object obj)
-        {
-            return ((IEnumerable) obj).GetEnumerator();
-        }
-
-        // Writes a changed value type back into its collection; a reference type has nothing to
-        // write back.
-        public static void Update(IEnumerator enumerator, object newValue)
-        {
-        }
     }
 }

@@ -14,7 +14,7 @@ public class baloon : MonoBehaviour
 
     public virtual IEnumerator Play()
     {
-        ((Transform) base.transform.FindChild("effect")).gameObject.SetActive(true);
+        base.transform.FindChild("effect").gameObject.SetActive(true);
         yield return new WaitForSeconds(0.5f);
         base.audio.Play();
         // Time is set after Play so playback seeks to this balloon's clip within the shared audio.

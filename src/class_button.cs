@@ -130,7 +130,7 @@ public class class_button : MonoBehaviour
         if (this.positionRight)
         {
             position = base.transform.localPosition;
-            position.x = this.gc.camera.ScreenToWorldPoint(new Vector3((float) Screen.width, 0f, 0f)).x - (base.transform.localScale.x / 2f);
+            position.x = this.gc.camera.ScreenToWorldPoint(new Vector3(Screen.width, 0f, 0f)).x - (base.transform.localScale.x / 2f);
             base.transform.localPosition = position;
         }
         if (this.positionBottom)
@@ -142,7 +142,7 @@ public class class_button : MonoBehaviour
         if (this.positionTop)
         {
             position = base.transform.localPosition;
-            position.y = this.gc.camera.ScreenToWorldPoint(new Vector3(0f, (float) Screen.height, 0f)).y - (base.transform.localScale.y / 2f);
+            position.y = this.gc.camera.ScreenToWorldPoint(new Vector3(0f, Screen.height, 0f)).y - (base.transform.localScale.y / 2f);
             base.transform.localPosition = position;
         }
         if ((this.offset.x != 0f) && (this.positionLeft || this.positionRight))
@@ -169,9 +169,9 @@ public class class_button : MonoBehaviour
             // textureTag, textureImage and textureId are parallel arrays. If several entries
             // match, the last one wins. Rechecked every second so the texture follows pref
             // changes.
-            if (((Array) this.textureTag).Length != 0)
+            if (this.textureTag.Length != 0)
             {
-                for (int i = 0; i < ((Array) this.textureTag).Length; i++)
+                for (int i = 0; i < this.textureTag.Length; i++)
                 {
                     if (PlayerPrefs.GetFloat(this.textureTag[i]) == this.textureId[i])
                     {
@@ -209,7 +209,7 @@ public class class_button : MonoBehaviour
         // GUI y runs top-down while screen y runs bottom-up, so the rect's top is Screen.height −
         // p2.y. For example, a height of 800 and p2.y of 600 give 200. A zero x-scale, as a
         // collapsed tween leaves, disables the button, and a touch is required.
-        if (((base.transform.lossyScale.x > 0f) && GUI.Button(new Rect(this.screenPosP1.x, ((float) Screen.height) - this.screenPosP2.y, this.screenPosP2.x - this.screenPosP1.x, this.screenPosP2.y - this.screenPosP1.y), string.Empty, this.myStyle)) && (Input.touchCount >= 1))
+        if (((base.transform.lossyScale.x > 0f) && GUI.Button(new Rect(this.screenPosP1.x, Screen.height - this.screenPosP2.y, this.screenPosP2.x - this.screenPosP1.x, this.screenPosP2.y - this.screenPosP1.y), string.Empty, this.myStyle)) && (Input.touchCount >= 1))
         {
             int num;
             if (this.talk)

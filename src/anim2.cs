@@ -5,7 +5,7 @@ using UnityEngine;
 [Serializable]
 public class anim2 : MonoBehaviour
 {
-    private GameObject gc;
+    private GameObject mainCamera;
     private string nama;
     [NonSerialized]
     public static bool talk;
@@ -13,7 +13,7 @@ public class anim2 : MonoBehaviour
 
     public virtual void Start()
     {
-        this.gc = GameObject.FindWithTag("MainCamera");
+        this.mainCamera = GameObject.FindWithTag("MainCamera");
         this.nama = base.gameObject.name;
         // Clip names are built from the prefab name, so the clone suffix is stripped. For example,
         // "Dog(Clone)" becomes "Walk Dog".

@@ -49,7 +49,7 @@ public class class_button : MonoBehaviour
     private Vector3 p2;
     private Vector3 screenPosP1;
     private Vector3 screenPosP2;
-    private GameObject gc;
+    private GameObject mainCamera;
     public float myTime;
 
     public class_button()
@@ -124,25 +124,25 @@ public class class_button : MonoBehaviour
         if (this.positionLeft)
         {
             position = base.transform.localPosition;
-            position.x = this.gc.camera.ScreenToWorldPoint(new Vector3(0f, 0f, 0f)).x + (base.transform.localScale.x / 2f);
+            position.x = this.mainCamera.camera.ScreenToWorldPoint(new Vector3(0f, 0f, 0f)).x + (base.transform.localScale.x / 2f);
             base.transform.localPosition = position;
         }
         if (this.positionRight)
         {
             position = base.transform.localPosition;
-            position.x = this.gc.camera.ScreenToWorldPoint(new Vector3(Screen.width, 0f, 0f)).x - (base.transform.localScale.x / 2f);
+            position.x = this.mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width, 0f, 0f)).x - (base.transform.localScale.x / 2f);
             base.transform.localPosition = position;
         }
         if (this.positionBottom)
         {
             position = base.transform.localPosition;
-            position.y = this.gc.camera.ScreenToWorldPoint(new Vector3(0f, 0f, 0f)).y + (base.transform.localScale.y / 2f);
+            position.y = this.mainCamera.camera.ScreenToWorldPoint(new Vector3(0f, 0f, 0f)).y + (base.transform.localScale.y / 2f);
             base.transform.localPosition = position;
         }
         if (this.positionTop)
         {
             position = base.transform.localPosition;
-            position.y = this.gc.camera.ScreenToWorldPoint(new Vector3(0f, Screen.height, 0f)).y - (base.transform.localScale.y / 2f);
+            position.y = this.mainCamera.camera.ScreenToWorldPoint(new Vector3(0f, Screen.height, 0f)).y - (base.transform.localScale.y / 2f);
             base.transform.localPosition = position;
         }
         if ((this.offset.x != 0f) && (this.positionLeft || this.positionRight))
@@ -161,7 +161,7 @@ public class class_button : MonoBehaviour
 
     public virtual IEnumerator Start()
     {
-        this.gc = GameObject.FindWithTag("MainCamera");
+        this.mainCamera = GameObject.FindWithTag("MainCamera");
         yield return new WaitForEndOfFrame();
         base.StartCoroutine(this.Listener());
         while (true)
@@ -204,25 +204,24 @@ public class class_button : MonoBehaviour
         this.p2.x = base.transform.position.x + (base.transform.lossyScale.x / 2f);
         this.p2.y = base.transform.position.y + (base.transform.lossyScale.y / 2f);
         this.p2.z = base.transform.position.z;
-        this.screenPosP1 = this.gc.camera.WorldToScreenPoint(this.p1);
-        this.screenPosP2 = this.gc.camera.WorldToScreenPoint(this.p2);
+        this.screenPosP1 = this.mainCamera.camera.WorldToScreenPoint(this.p1);
+        this.screenPosP2 = this.mainCamera.camera.WorldToScreenPoint(this.p2);
         // GUI y runs top-down while screen y runs bottom-up, so the rect's top is Screen.height −
         // p2.y. For example, a height of 800 and p2.y of 600 give 200. A zero x-scale, as a
         // collapsed tween leaves, disables the button, and a touch is required.
         if (((base.transform.lossyScale.x > 0f) && GUI.Button(new Rect(this.screenPosP1.x, Screen.height - this.screenPosP2.y, this.screenPosP2.x - this.screenPosP1.x, this.screenPosP2.y - this.screenPosP1.y), string.Empty, this.myStyle)) && (Input.touchCount >= 1))
         {
-            int num;
             if (this.talk)
             {
                 anim.talk = true;
             }
-            for (num = 0; num < this.objectTweenEnable.Length; num++)
+            for (int i = 0; i < this.objectTweenEnable.Length; i++)
             {
-                this.objectTweenEnable[num].Show();
+                this.objectTweenEnable[i].Show();
             }
-            for (num = 0; num < this.objectTweenDisable.Length; num++)
+            for (int i = 0; i < this.objectTweenDisable.Length; i++)
             {
-                this.objectTweenDisable[num].Hide();
+                this.objectTweenDisable[i].Hide();
             }
             if (base.gameObject.GetComponent(typeof(AudioSource)))
             {

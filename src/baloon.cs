@@ -37,7 +37,6 @@ public class baloon : MonoBehaviour
         if (this.ori)
         {
             base.rigidbody.isKinematic = true;
-            this.ori = true;
             while (true)
             {
                 // Random.value lies in [0, 1], so about 70% of the 2 s ticks spawn a balloon.
@@ -51,12 +50,11 @@ public class baloon : MonoBehaviour
                     clone.transform.eulerAngles = eulerAngles;
                     clone.rigidbody.AddForce(new Vector3(-20f, 0f, 0f));
                     clone.renderer.material.mainTexture = this.baloonTexture[this.baloonId];
-                    clone.renderer.material.mainTexture = this.baloonTexture[this.baloonId];
                     ((baloon) clone.GetComponent(typeof(baloon))).time_start = this.baloonSound[this.baloonId];
                     ((baloon) clone.GetComponent(typeof(baloon))).time_end = this.baloonSound[this.baloonId + 1];
                     ((baloon) clone.GetComponent(typeof(baloon))).ori = false;
                     this.baloonId++;
-                    if (this.baloonId == 0x1a)
+                    if (this.baloonId == 26)
                     {
                         this.baloonId = 0;
                     }

@@ -124,7 +124,7 @@ public class class_button : MonoBehaviour
         if (this.positionLeft)
         {
             position = base.transform.localPosition;
-            position.x = this.mainCamera.camera.ScreenToWorldPoint(new Vector3(0f, 0f, 0f)).x + (base.transform.localScale.x / 2f);
+            position.x = this.mainCamera.camera.ScreenToWorldPoint(Vector3.zero).x + (base.transform.localScale.x / 2f);
             base.transform.localPosition = position;
         }
         if (this.positionRight)
@@ -136,7 +136,7 @@ public class class_button : MonoBehaviour
         if (this.positionBottom)
         {
             position = base.transform.localPosition;
-            position.y = this.mainCamera.camera.ScreenToWorldPoint(new Vector3(0f, 0f, 0f)).y + (base.transform.localScale.y / 2f);
+            position.y = this.mainCamera.camera.ScreenToWorldPoint(Vector3.zero).y + (base.transform.localScale.y / 2f);
             base.transform.localPosition = position;
         }
         if (this.positionTop)

@@ -60,7 +60,7 @@ public class class_tween : MonoBehaviour
         {
             // For example, a life of 3 reaches 0 and starts the exit after about 3 s.
             yield return new WaitForSeconds(1f);
-            if (!((this.life <= 0f) || !this.enable))
+            if ((this.life > 0f) && this.enable)
             {
                 this.life--;
             }
@@ -78,7 +78,7 @@ public class class_tween : MonoBehaviour
                 base.transform.localScale = Vector3.zero;
             }
         }
-        else if ((this.life != 0f) || (this.life < 0f))
+        else if (this.life != 0f)
         {
             // Reached for any nonzero life, including −1.
             this.OnEnter();
@@ -222,7 +222,7 @@ public class class_tween : MonoBehaviour
         if (this.exitHideAct == 1f)
         {
             // While life stays 0, this collapses the panel and re-arms it every frame.
-            base.transform.localScale = new Vector3(0f, 0f, 0f);
+            base.transform.localScale = Vector3.zero;
             this.Reset();
         }
     }

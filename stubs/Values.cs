@@ -1,6 +1,4 @@
 // Stands in for the 3D engine, which can't be had here: value types and yield instructions.
-using System;
-using System.Collections;
 using System.Globalization;
 
 namespace UnityEngine
